@@ -46,8 +46,7 @@ namespace PrisaZo
 
         protected override void OnStop()
         {
-            // Throws if OnStart failed before the list was created.
-            _downloadMangers.ForEach(dm => dm.Stop());
+            _downloadMangers?.ForEach(dm => dm.Stop());
         }
 
         protected override void Dispose(bool disposing)
