@@ -1,5 +1,4 @@
 using System.ServiceProcess;
-using PbmAcknoledgementProcessorService;
 using PrisaZo;
 
 namespace PbmAcknoledgementProcessorService

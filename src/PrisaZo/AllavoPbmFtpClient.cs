@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.ServiceProcess;
-using System.Timers;
 using PbmFileDownloader;
 
 namespace PrisaZo
